@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace CreatePerformanceCounters
+{
+    internal interface IPerformanceCounterController
+    {
+        void Create(string json);
+        List<PerformanceCounterCategory> Validate(string json);
+    }
+}
