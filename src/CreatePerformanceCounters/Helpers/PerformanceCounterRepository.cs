@@ -38,13 +38,13 @@ namespace CreatePerformanceCounters
 
             foreach(var item in list)
             {
-                counterCreationDataCollection.Add(GetCounterCreationDataCollection(item));
+                counterCreationDataCollection.Add(GetCounterCreationData(item));
             }
 
             return counterCreationDataCollection;
         }
 
-        private CounterCreationData GetCounterCreationDataCollection(PerformanceCounter item)
+        private CounterCreationData GetCounterCreationData(PerformanceCounter item)
         {
             return new CounterCreationData(item.Name, item.Help, (PerformanceCounterType)item.Type.Value);
         }
