@@ -43,7 +43,7 @@ namespace CreatePerformanceCounters
 
             foreach(var item in counters)
             {
-                ValidateCounterCategories(item, builder);
+                ValidateCounterCategory(item, builder);
             }
             
             if(builder.Length > 0)
@@ -52,7 +52,7 @@ namespace CreatePerformanceCounters
             }
         }
 
-        private void ValidateCounterCategories(PerformanceCounterCategory item, StringBuilder sb)
+        private void ValidateCounterCategory(PerformanceCounterCategory item, StringBuilder sb)
         {
             ValidateCounterCategoryName(item, sb);
             ValidateCounterCategoryType(item, sb);
